@@ -48,6 +48,8 @@ public static class GameData
         // Every '[' starts a pair. The text before ',' is the key and the text before ']' is the
         // value. Characters outside brackets are ignored.
         string tempString = Resources.Load<TextAsset>("Data").text;
+        Dic.Clear();
+        Keys.Clear();
         string text = "";
         string key1 = "";
         string value1 = "";
@@ -76,8 +78,7 @@ public static class GameData
                     value1 = text;
                     text = "";
                     Debug.Log(value1);
-                    // A duplicate key, or a second call to this method, makes Dictionary.Add
-                    // throw.
+                    // A duplicate key makes Dictionary.Add throw.
                     Dic.Add(key1,value1);
                     isString = false;
                 }
