@@ -42,13 +42,14 @@ namespace UnityEngine
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
         public static string CurrentScene { get; private set; }
 
-        // Forgets the scene, the time scale, input and errors; registrations stay.
+        // Drops the scene without messages, and forgets the time scale, input and errors; registrations stay.
         public static void Reset()
         {
+            foreach (GameObject go in objects) go.destroyed = true;
             objects.Clear(); behaviours.Clear(); pending.Clear(); doomed.Clear(); routines.Clear();
             DG.Tweening.DOTween.active.Clear();
             Errors.Clear();
-            sceneRequest = null;
+            sceneRequest = CurrentScene = null;
             Time.timeScale = 1;
             Input.EndFrame();
         }
@@ -204,9 +205,10 @@ namespace UnityEngine
             for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) Frame();
         }
 
-        // One frame: Start, OnMouseDown, FixedUpdate steps, Update, coroutines, animators and tweens,
-        // then the deferred destroys and a requested scene load, then the frame's input is cleared.
-        public static void Frame()
+        // One frame: Start, the host's UI events and OnMouseDown, FixedUpdate steps, Update, coroutines,
+        // animators and tweens, then the deferred destroys and a requested scene load, then the frame's
+        // input is cleared.
+        public static void Frame(Action uiEvents = null)
         {
             FrameCount++;
             float dt = FrameTime * Time.timeScale;
@@ -216,6 +218,11 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours.ToArray())
                 if (b.running && b.awoken && !b.started) { b.started = true; Send(b, "Start"); }
 
+            if (uiEvents != null)
+            {
+                try { uiEvents(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
             if (Input.pressedThisFrame && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit hit))
                 foreach (MonoBehaviour b in hit.collider.gameObject.components.OfType<MonoBehaviour>().ToList())
                     if (b.running) Send(b, "OnMouseDown");

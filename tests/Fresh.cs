@@ -1,15 +1,19 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from a fresh scene and a fresh copy of the save in a folder of its own.
+// Each test starts from a fresh scene and a fresh copy of the save in a folder of its own, and
+// plays through the example's scenes with the example's commands.
 public abstract class Fresh : IDisposable
 {
     protected readonly string Dir = Path.Combine(Path.GetTempPath(), "wuxia-" + Guid.NewGuid().ToString("N"));
     protected string SavePath => Path.Combine(Dir, "Resources", "Data.txt");
+    protected GameManger GM => GameManger.Instance;
 
     protected Fresh()
     {
@@ -27,5 +31,25 @@ public abstract class Fresh : IDisposable
 
     protected void Save(string text) => File.WriteAllText(SavePath, text);
 
-    public void Dispose() => Directory.Delete(Dir, true);
+    // Loads the menu, then plays the commands; each must succeed.
+    protected void Play(params string[] commands)
+    {
+        if (Player.CurrentScene == null) Program.Begin();
+        foreach (string c in commands) Assert.Equal("", Run(c));
+    }
+
+    protected string Run(string command) => Program.Run(command);
+
+    protected void Battle(int stage = 1) => Play("click _level" + stage);
+
+    protected string Label(string name) => Player.Scene<Text>().First(t => t.name == name).text;
+    protected bool Shown(string name) => Player.SceneObjects.Any(o => o.name == name && o.activeInHierarchy);
+    protected T Find<T>(string name) where T : Component =>
+        Player.SceneObjects.First(o => o.name == name).GetComponent<T>();
+
+    public void Dispose()
+    {
+        Directory.Delete(Dir, true);
+        Assert.Empty(Player.Errors);
+    }
 }
