@@ -21,6 +21,10 @@ public static class Prefabs
         Hero<RenYingYing>("任盈盈", 150, 2);
         Hero<XuZhu>("虚竹", 150, 2);
         Hero<YangGuo>("杨过", 150, 2);
+        Hero<ZhouZhiRuo>("周芷若", 150, 2);
+        Hero<HuangShang>("黄裳", 200, 3);
+        Hero<ZhangSanFeng>("张三丰", 200, 3);
+        Hero<DuGuQiuBai>("独孤求败", 200, 3);
 
         foreach (string name in new[] { "Monster1", "Monster2", "Monster3", "Monster4", "EliteMonster", "Boss" })
         {
@@ -33,20 +37,25 @@ public static class Prefabs
             return box;
         });
 
-        //          name             speed radius life hit  slow slowtime highlight
-        Skill("落英神剑掌Skill", 6, 0.6f, 1.5f, 0, 1, 0, false);
-        Skill("打狗棒法Skill", 4, 1, 1, 0, 1, 0, false);
-        Skill("降龙十八掌Skill", 5, 0.6f, 2, 0, 1, 0, true);
-        Skill("华山剑法Skill", 0, 1, 0.5f, 0, 1, 0, false);
-        Skill("段誉Skill", 8, 0.5f, 1, 0, 1, 0, true);
-        Skill("幻陇天魔手Skill", 0, 1.5f, 0.5f, 0, 1, 0, false);
-        Skill("独孤求败Skill", 0, 1.5f, 0.5f, 0, 1, 0, false);
-        Skill("杨过Skill", 0, 1.5f, 0.5f, 0, 0.7f, 2, false);
-        Skill("虚竹Skill", 0, 1.5f, 4, 1, 1, 0, false);
-        Skill("玉女剑法Skill", 0, 1.5f, 0.5f, 0, 1, 0, false);
-        Skill("乾坤大挪移Skill", 0, 1, 0.5f, 0, 1, 0, false);
-        Skill("太极拳Skill", 0, 1, 0.5f, 0, 1, 0, false);
-        Skill("太极剑Skill", 0, 1.5f, 0.5f, 0, 1, 0, false);
+        //    name             speed radius life hit slow slowtime kill highlight
+        Skill("落英神剑掌Skill", 6, 0.6f, 1.5f, 0, 1, 0, 0, false);
+        Skill("打狗棒法Skill", 4, 1, 1, 0, 1, 0, 0, false);
+        Skill("降龙十八掌Skill", 5, 0.6f, 2, 0, 1, 0, 0, true);
+        Skill("华山剑法Skill", 0, 1, 0.5f, 0, 1, 0, 0, false);
+        Skill("段誉Skill", 8, 0.5f, 1, 0, 1, 0, 0, true);
+        Skill("幻陇天魔手Skill", 0, 1.5f, 0.5f, 0, 1, 0, 0, false);
+        Skill("独孤求败Skill", 0, 1.5f, 0.5f, 0, 1, 0, 0, false);
+        Skill("杨过Skill", 0, 1.5f, 0.5f, 0, 0.7f, 2, 0, false);
+        Skill("虚竹Skill", 0, 1.5f, 4, 1, 1, 0, 0, false);
+        Skill("玉女剑法Skill", 0, 1.5f, 0.5f, 0, 1, 0, 0, false);
+        Skill("乾坤大挪移Skill", 0, 1, 0.5f, 0, 1, 0, 0, false);
+        Skill("太极拳Skill", 0, 1, 0.5f, 0, 1, 0, 0, false);
+        Skill("太极剑Skill", 0, 1.5f, 0.5f, 0, 1, 0, 0, false);
+        Skill("峨眉剑法Skill", 0, 1.5f, 0.5f, 0, 1, 0, 0, false);
+        Skill("九阴白骨抓Skill", 0, 1, 0.5f, 0, 1, 0, 0.1f, false);
+        Skill("九阴神爪Skill", 0, 1, 0.5f, 0, 1, 0, 0.15f, false);
+        Skill("真武七截阵Skill", 0, 3, 8, 1, 1, 0, 0, false);
+        Player.RegisterPrefab("指点Skill", () => new GameObject("指点Skill", typeof(ZhiDian)));
 
         Player.RegisterPrefab("Info", () => Entry("Info"));
         Player.RegisterPrefab("EquipInfo", () => Entry("EquipInfo"));
@@ -90,7 +99,7 @@ public static class Prefabs
         return go;
     }
 
-    static void Skill(string name, float speed, float radius, float life, float hitTime, float slowSpeed, float slowTime, bool highlight)
+    static void Skill(string name, float speed, float radius, float life, float hitTime, float slowSpeed, float slowTime, float killHP, bool highlight)
     {
         Player.RegisterPrefab(name, () =>
         {
@@ -102,6 +111,7 @@ public static class Prefabs
             skill.HitTime = hitTime;
             skill.SlowSpeed = slowSpeed;
             skill.SlowTime = slowTime;
+            skill.KillHP = killHP;
             if (highlight)
             {
                 go.AddComponent<HighlightableObject>();

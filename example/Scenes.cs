@@ -140,6 +140,9 @@ public static class Scenes
         {
             card.Others = Array.FindAll(all, c => c != card);
         }
+        DrawCard dealer = cards.gameObject.AddComponent<DrawCard>();
+        dealer.Cards = all;
+        dealer._DrawBtn = Btn("_DrawBtn", canvas);
 
         GridBackPack pack = Obj("GridBackPack", canvas, typeof(RectTransform), typeof(GridBackPack)).GetComponent<GridBackPack>();
         pack.Grids = new GameObject[GridCount];

@@ -130,6 +130,7 @@ public class DuanYu : Role
                                     Quaternion.Euler(transform.GetChild(0).eulerAngles + new Vector3(0, -25+i*10, 0)));
                 obj.GetComponent<HighlightableObject>().ConstantOn(_colors[i]);
                 obj.GetComponent<Skill>().Atk = AllATK();
+                obj.GetComponent<Skill>().Role = this;
             }
         }
     }
@@ -152,6 +153,7 @@ public class DuanYu : Role
                                         Quaternion.Euler(transform.GetChild(0).eulerAngles + new Vector3(0, -25 + i * 10, 0)));
                     obj.GetComponent<HighlightableObject>().ConstantOn(_colors[i]);
                     obj.GetComponent<Skill>().Atk = AllATK();
+                    obj.GetComponent<Skill>().Role = this;
                 }
             }
         }

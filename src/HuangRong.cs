@@ -92,6 +92,7 @@ public class HuangRong : Role
             {
                 GameObject obj = Instantiate(Resources.Load<GameObject>("落英神剑掌Skill"), transform.position + new Vector3(0, 1, 0), Quaternion.Euler(transform.GetChild(0).eulerAngles));
                 obj.GetComponent<Skill>().Atk = (int)(AllATK() * 1.5f);
+                obj.GetComponent<Skill>().Role = this;
             };
         }
     }
@@ -133,6 +134,7 @@ public class HuangRong : Role
                     GameObject obj = Instantiate(Resources.Load<GameObject>("打狗棒法Skill"), transform.position, Quaternion.identity);
                     obj.transform.forward = self.forward;
                     obj.GetComponent<Skill>().Atk = AllATK() * 3;
+                    obj.GetComponent<Skill>().Role = this;
                 }               
             }
         }

@@ -183,6 +183,7 @@ public class LingHuChong : Role
                     LookAtTarget();
                     GameObject obj = Instantiate(Resources.Load<GameObject>("华山剑法Skill"), Target.transform.position, Quaternion.Euler(transform.GetChild(0).forward));
                     obj.GetComponent<Skill>().Atk = AllATK() * 2;
+                    obj.GetComponent<Skill>().Role = this;
                     obj.GetComponent<Skill>().IsReal = isReal;
                 }
             }

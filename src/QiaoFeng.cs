@@ -139,6 +139,7 @@ public class QiaoFeng : Role
                GameObject g= Instantiate(Resources.Load<GameObject>("打狗棒法Skill"), this.transform.position, Quaternion.identity);
                 g.transform.forward = self.forward;
                 g.GetComponent<Skill>().Atk = AllATK() * 3;
+                g.GetComponent<Skill>().Role = this;
             }
         }
 
@@ -176,6 +177,7 @@ public class QiaoFeng : Role
               GameObject g=  Instantiate(Resources.Load<GameObject>("降龙十八掌Skill"), pos[k] + self.right.normalized * r, Quaternion.Euler(self.forward));
                 g.transform.forward = forward;
                 g.GetComponent<Skill>().Atk = (int)(AllATK() * 0.5f);
+                g.GetComponent<Skill>().Role = this;
                 g.GetComponent<HighlightableObject>().ConstantOn(Color.yellow);
                 yield return new WaitForSeconds(0.25f);
             }

@@ -143,6 +143,7 @@ public class RenYingYing : Role
                 LookAtTarget();
                 GameObject g = Instantiate(Resources.Load<GameObject>("幻陇天魔手Skill"), Target.transform.position, Quaternion.identity);
                 g.GetComponent<Skill>().Atk = AllATK() * 4;
+                g.GetComponent<Skill>().Role = this;
             }
         }
     }

@@ -143,6 +143,7 @@ public class XiaoLongNv : Role
                     LookAtTarget();
                     GameObject obj = Instantiate(Resources.Load<GameObject>("玉女剑法Skill"), Target.transform.position, Quaternion.identity);
                     obj.GetComponent<Skill>().Atk = AllATK() * 3;
+                    obj.GetComponent<Skill>().Role = this;
                     if (Level >= 5)
                     {
                         int random = UnityEngine.Random.Range(0, 4);
@@ -164,6 +165,7 @@ public class XiaoLongNv : Role
         LookAtTarget();
         GameObject obj = Instantiate(Resources.Load<GameObject>("玉女剑法Skill"), Target.transform.position, Quaternion.identity);
         obj.GetComponent<Skill>().Atk = AllATK() * 3;
+        obj.GetComponent<Skill>().Role = this;
     }
     public override void Test()
     {

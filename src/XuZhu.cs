@@ -129,6 +129,7 @@ public class XuZhu : Role
                 // "Skill" appended.
                 GameObject g = Instantiate(Resources.Load<GameObject>( transform.name.Replace("(Clone)", "") + "Skill"), Target.transform.position, Quaternion.identity);
                 g.GetComponent<Skill>().Atk = AllATK() ;
+                g.GetComponent<Skill>().Role = this;
             }
         }
     }

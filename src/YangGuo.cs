@@ -155,6 +155,7 @@ public class YangGuo : Role
                 LookAtTarget();
                 GameObject g = Instantiate(Resources.Load<GameObject>("独孤求败Skill"), Target.transform.position, Quaternion.identity);
                 g.GetComponent<Skill>().Atk = AllATK() * 2;
+                g.GetComponent<Skill>().Role = this;
 
                 string[] names = { "令狐冲", "独孤求败" };
                 if (GM.SelectFetter(names))
@@ -174,6 +175,7 @@ public class YangGuo : Role
                 LookAtTarget();
                 GameObject g = Instantiate(Resources.Load<GameObject>(transform.name.Replace("(Clone)", "") + "Skill"), Target.transform.position, Quaternion.Euler(this.transform.GetChild(0).forward));
                 g.GetComponent<Skill>().Atk = AllATK() * 3;
+                g.GetComponent<Skill>().Role = this;
             }
         }
     }

@@ -152,6 +152,7 @@ public class ZhangWuJi : Role
                     LookAtTarget();
                     GameObject obj = Instantiate(Resources.Load<GameObject>("太极剑Skill"), Target.transform.position, Quaternion.identity);
                     obj.GetComponent<Skill>().Atk = AllATK() * 2;
+                    obj.GetComponent<Skill>().Role = this;
                 }
             }
         }

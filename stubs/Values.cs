@@ -124,6 +124,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
+        public static float Min(float a, float b) => Math.Min(a, b);
         public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
     }
 

@@ -47,6 +47,37 @@ public abstract class Fresh : IDisposable
     protected T Find<T>(string name) where T : Component =>
         Player.SceneObjects.First(o => o.name == name).GetComponent<T>();
 
+    protected CardInfo Card(int i) => Find<CardInfo>("Card" + i);
+    protected GameObject[] Grids => GridBackPack.Instance.Grids;
+
+    // Deals again until a card shows the hero, with the N+K keys paying; the card's index.
+    protected int Deal(string hero)
+    {
+        for (int n = 0; n < 200; n++)
+        {
+            for (int i = 0; i < Scenes.CardCount; i++)
+                if (Shown("Card" + i) && Card(i).rolename == hero) return i;
+            Play("key N K", "click _DrawBtn");
+        }
+        throw new Xunit.Sdk.XunitException("never dealt " + hero);
+    }
+
+    // Buys the card into the backpack: the first click shows the hero, the second buys it. The slot's index.
+    protected int Buy(int card)
+    {
+        int grid = Array.FindIndex(Grids, g => !g.activeSelf);
+        Play("click Card" + card, "click Card" + card);
+        return grid;
+    }
+
+    // Deals, buys and places the hero on the tile at (x, z), and confirms.
+    protected Role Place(string hero, float x, float z)
+    {
+        int grid = Buy(Deal(hero));
+        Play("click Grid" + grid, $"tap {x} {z}", "click SureBtn", "wait 0.02");
+        return GM.Role.Last().GetComponent<Role>();
+    }
+
     public void Dispose()
     {
         Directory.Delete(Dir, true);
