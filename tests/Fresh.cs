@@ -75,6 +75,7 @@ public abstract class Fresh : IDisposable
     {
         int grid = Buy(Deal(hero));
         Play("click Grid" + grid, $"tap {x} {z}", "click SureBtn", "wait 0.02");
+        Assert.Equal(hero + "(Clone)", GM.Role.Last().name);
         return GM.Role.Last().GetComponent<Role>();
     }
 
