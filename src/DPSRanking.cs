@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 /// <summary>
-/// Slides the ranking panel 300 units left to open and back to close with the arrow button.
+/// Slides the ranking panel 300 units left to open and back to close with the arrow button. Opening it
+/// lists the heroes on the field, highest DPS first.
 /// </summary>
 public class DPSRanking : MonoBehaviour
 {
@@ -34,6 +36,7 @@ public class DPSRanking : MonoBehaviour
         if(ison)
         {
             transform.DOLocalMoveX(startPos-300,0.5f);
+            ShowRoleInfo();
             // The arrow turns 180 degrees when closed to point in the opening direction.
             _JianTou.transform.localEulerAngles=Vector3.zero;
         }
@@ -47,10 +50,16 @@ public class DPSRanking : MonoBehaviour
     }
     void ShowRoleInfo()
     {
-        for(int i=0;i<GM.Role.Count;i++)
+        for(int i=0;i<_Content.childCount;i++)
         {
-            GameObject game = Resources.Load<GameObject>("DPSData");
-            
+            Destroy(_Content.GetChild(i).gameObject);
+        }
+        List<Role> roles=GM.Role.ConvertAll(r=>r.GetComponent<Role>());
+        roles.Sort((a,b)=>b.DPS.CompareTo(a.DPS));
+        for(int i=0;i<roles.Count;i++)
+        {
+            GameObject game = Instantiate(Resources.Load<GameObject>("DPSData"),_Content);
+            game.GetComponentInChildren<Text>().text=roles[i].name.Replace("(Clone)","")+"："+roles[i].DPS;
         }
     }
 }

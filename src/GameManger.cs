@@ -105,7 +105,8 @@ public class GameManger : MonoBehaviour
         });
         _QuitBtn.onClick.AddListener(delegate
         {
-            //退出关卡
+            //退出关卡，暂停、结束和通关都把timeScale留在0
+            Time.timeScale = 1;
             SceneManager.LoadSceneAsync("Start");
         });
         _SpeedUpBtn.onClick.AddListener(delegate
@@ -362,15 +363,14 @@ public class GameManger : MonoBehaviour
             ChangeMasonry(-(10 + Level * 2));
 
             int timer = 10;
-            // Level never equals MaxGameLevel inside this branch, so the countdown is always 10 s
-            // with the normal label.
-            if (Level == MaxGameLevel)
+            // The wave before the boss is followed by a 20 s countdown with the boss label.
+            if (Level == MaxGameLevel - 1)
             {
                 timer = 20;
             }
             for (int i = timer; i > 0; i--)
             {
-                if (Level != MaxGameLevel)
+                if (Level != MaxGameLevel - 1)
                 {
                     _TimeInfo.text = "下波倒计时：" + i + "秒";
                 }

@@ -46,9 +46,7 @@ public class LingHuChong : Role
         }
         if (Level >= 5)
         {
-            // The unlocked text says armour is cut by 20 and the locked text says 50. The code
-            // applies 50.
-            info.text += "\n<color=blue>五岳剑法：</color>思过崖石壁上所记载的武功。攻击时25%概率对目标及范围随机造成3倍暴击、减甲20持续5秒、减速2秒、眩晕1秒等效果。";
+            info.text += "\n<color=blue>五岳剑法：</color>思过崖石壁上所记载的武功。攻击时25%概率对目标及范围随机造成3倍暴击、减甲50持续5秒、减速2秒、眩晕1秒等效果。";
         }
         else
         {

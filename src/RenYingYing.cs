@@ -72,20 +72,6 @@ public class RenYingYing : Role
     {
         if (LastLevel != Level)
         {
-            if (Level >= 5)
-            {
-
-                // Only rolls when Level changes. There is a 1-in-4 chance to add 2 attack per
-                // level-up, capped below 400. Old and new values are swapped in ExtraATK so they
-                // are not counted twice.
-                if (skillATK < 400)
-                {
-                    ExtraATK -= skillATK;
-                    int addSkill = Random.Range(0, 4);
-                    skillATK += addSkill < 1 ? 2 : 0;
-                    ExtraATK += skillATK;
-                }
-            }
             LastLevel = Level;
         }
     }
@@ -108,6 +94,15 @@ public class RenYingYing : Role
         if (Level >= 5)
 
         {
+            //吸星大法: a 1-in-4 chance per hit to add 2 attack, capped below 400. Old and new values
+            // are swapped in ExtraATK so they are not counted twice.
+            if (skillATK < 400)
+            {
+                ExtraATK -= skillATK;
+                int addSkill = Random.Range(0, 4);
+                skillATK += addSkill < 1 ? 2 : 0;
+                ExtraATK += skillATK;
+            }
             // This is a 2-in-4 (50%) chance per hit at level 5 for an extra full-attack hit.
             if (Random.Range(0, 4) < 2)
             {

@@ -28,7 +28,7 @@ public class XuZhu : Role
         base.ShowRoleInfo();
         if (Level >= 1)
         {
-            info.text += "\n<color=blue>北冥神功：</color>攻击时25%概率吸取2点攻击。(上限400)";
+            info.text += "\n<color=blue>北冥神功：</color>攻击时25%概率吸取5点攻击。(上限400)";
         }
         if (Level >= 3)
         {

@@ -64,6 +64,18 @@ public class BattleTests : Fresh
     }
 
     [Fact]
+    public void TheWaveBeforeTheBossCountsDown20Seconds()
+    {
+        Battle();
+        Play("wait 0.02");
+        GM.Level = 28;
+        Play("click WaveBtn", "wait 38");
+        Assert.Equal("最终BOSS倒计时：20秒", Label("_TimeInfo"));
+        Play("wait 20");
+        Assert.Equal("Boss", GM.Masters.Last().name);
+    }
+
+    [Fact]
     public void TheHudShowsGoldGemsPopulationBountyAndTips()
     {
         Battle();
@@ -110,6 +122,17 @@ public class BattleTests : Fresh
 
         Play("click _SetBtn", "click _QuitBtn");
         Assert.Equal("Start", Player.CurrentScene);
+
+        // Quitting after game over: the next battle runs at speed 1, and the menu read the save again.
+        Battle(2);
+        Play("wait 0.02");
+        GM.ChangeGameHP(50);
+        Assert.Equal("游戏结束", Label("_SetText"));
+        Play("click _QuitBtn");
+        Assert.Equal(1, Time.timeScale);
+        Battle(3);
+        Play("click WaveBtn", "wait 1");
+        Assert.True(GM.Masters[0].transform.position.x > -7);
     }
 
     [Fact]

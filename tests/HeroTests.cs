@@ -195,4 +195,40 @@ public class HeroTests : Fresh
         Role buffed = duan.IsHaveState("指点") ? duan : guo;
         Play($"tap {buffed.transform.position.x} {buffed.transform.position.z}", "click _SellBtn", "wait 16");
     }
+
+    [Fact]
+    public void RenYingYingsAttackGrowsOverHerAttacksAtFiveStars()
+    {
+        Battle();
+        Role ren = Place("任盈盈", -4, 1.5f);
+        for (int i = 0; i < 4; i++) ren.SetLevel();
+        Assert.Equal(0, ren.ExtraATK);
+        Dummy(-4);
+        Play("wait 20");
+        Assert.True(ren.ExtraATK > 2);
+        Assert.Equal(0, ren.ExtraATK % 2);
+    }
+
+    [Fact]
+    public void TheDpsRankingSlidesOpenListingHeroesByDpsAndCloses()
+    {
+        Battle();
+        Role guo = Place("郭靖", -4, 1.5f);
+        Role yang = Place("杨过", 4, 1.5f);
+        Dummy(-4);
+        Play("wait 3");
+        Transform panel = Find<Transform>("DPSRanking");
+        float x = panel.localPosition.x;
+        Play("click _JianTou");
+        Assert.Equal(new[] { "郭靖：" + guo.DPS, "杨过：0" }, Player.Scene<UnityEngine.UI.Text>().Where(t => t.name == "DPSData(Clone)").Select(t => t.text));
+        Play("wait 0.5");
+        Assert.Equal(x - 300, panel.localPosition.x, 3);
+        Play("click _JianTou", "wait 0.5");
+        Assert.Equal(x, panel.localPosition.x, 3);
+
+        // Opened again, the list is made anew.
+        yang.transform.position = new Vector3(-4, 0, -1.5f);
+        Play("wait 3", "click _JianTou");
+        Assert.Equal(2, Player.Scene<UnityEngine.UI.Text>().Count(t => t.name == "DPSData(Clone)"));
+    }
 }
