@@ -83,7 +83,7 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, Action<GameObject> place)
         {
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+            GameObject source = original as GameObject;
             if (source == null || !builderOf.TryGetValue(source, out Func<GameObject> build))
                 throw new ArgumentException("Only registered prefabs can be instantiated");
             GameObject copy = null;
@@ -93,7 +93,7 @@ namespace UnityEngine
                 copy.name = source.name + "(Clone)";
                 place(copy);
             });
-            return original is Component c ? copy.components.First(x => x.GetType() == c.GetType()) : copy;
+            return copy;
         }
 
         // Awake and OnEnable wait until the whole build is done, as after Unity's deserialization.
@@ -213,7 +213,6 @@ namespace UnityEngine
             FrameCount++;
             float dt = FrameTime * Time.timeScale;
             Time.deltaTime = dt;
-            Time.time += dt;
 
             foreach (MonoBehaviour b in behaviours.ToArray())
                 if (b.running && b.awoken && !b.started) { b.started = true; Send(b, "Start"); }

@@ -86,7 +86,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
         public Transform transform => collider.transform;
     }
 
@@ -115,7 +114,7 @@ namespace UnityEngine
                 }
                 if (miss || near >= best) continue;
                 best = near;
-                hit = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+                hit = new RaycastHit { collider = c, point = ray.origin + ray.direction * near };
             }
             return hit.collider != null;
         }
@@ -132,7 +131,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float timeScale = 1;
-        public static float time { get; internal set; }
     }
 
     public static class Random
@@ -186,8 +184,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, name = texture.name };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = texture.name };
     }
 
     public static class Resources
