@@ -222,7 +222,7 @@ namespace UnityEngine
                 try { uiEvents(); }
                 catch (Exception e) { Debug.LogException(e); }
             }
-            if (Input.pressedThisFrame && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit hit))
+            if (Input.GetMouseButtonDown(0) && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit hit))
                 foreach (MonoBehaviour b in hit.collider.gameObject.components.OfType<MonoBehaviour>().ToList())
                     if (b.running) Send(b, "OnMouseDown");
 

@@ -161,7 +161,6 @@ namespace UnityEngine
         public static void MoveMouse(Vector2 by) { delta = by; mousePosition += (Vector3)by; }
         public static void ReleaseMouse() => held = false;
         public static void PressKeys(params KeyCode[] pressed) => keys.UnionWith(pressed);
-        internal static bool pressedThisFrame => down;
         internal static void EndFrame() { down = false; delta = new Vector2(); keys.Clear(); }
     }
 
