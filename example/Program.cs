@@ -92,19 +92,32 @@ public static class Program
         Player.Frame();
     }
 
-    // Every active Text as "name: text", then every active object with a collider as "name (x, z)".
+    // Every active Text that no zero scale hides as "name: text", with its colour after it when that
+    // isn't white; then every active object with a collider, and the main camera, as "name (x, z)".
     public static string Show()
     {
         List<string> lines = new List<string>();
-        foreach (Text t in Player.Scene<Text>())
+        foreach (Text t in Player.Scene<Text>().Where(t => !Hidden(t.transform)))
         {
-            lines.Add(t.name + ": " + t.text);
+            lines.Add(t.name + ": " + t.text + (t.color == Color.white ? "" : " " + t.color));
         }
         foreach (UnityEngine.Collider c in Player.Scene<UnityEngine.Collider>())
         {
-            Vector3 p = c.transform.position;
-            lines.Add(string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.##}, {2:0.##})", c.name, Math.Round(p.x, 2) + 0.0, Math.Round(p.z, 2) + 0.0));
+            lines.Add(At(c.transform));
+        }
+        if (Camera.main != null)
+        {
+            lines.Add(At(Camera.main.transform));
         }
         return string.Join("\n", lines);
     }
+
+    static string At(Transform t)
+    {
+        Vector3 p = t.position;
+        return string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.##}, {2:0.##})", t.name, Math.Round(p.x, 2) + 0.0, Math.Round(p.z, 2) + 0.0);
+    }
+
+    // A zero scale on the label or any of its parents hides it.
+    static bool Hidden(Transform t) => t != null && (t.localScale.x == 0 || t.localScale.y == 0 || Hidden(t.parent));
 }

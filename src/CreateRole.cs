@@ -168,6 +168,8 @@ public class CreateRole : MonoBehaviour
                     GP.Grids[i].GetComponent<CreateRole>().DisableLight();
                 }
             }
+            GM.SetCurrentRole(transform);
+            GM.SetableRoleInfo(false);
             GM._RoleInfo.text=boxInfo.Info;
             isCreate=false;
             isEquip=true;

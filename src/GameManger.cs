@@ -141,12 +141,12 @@ public class GameManger : MonoBehaviour
 
         _MoneyInfo.text = CurrentMoney.ToString();
         _MasonryInfo.text = CurrentMasonry.ToString();
-        _PeopleInfo.text = "" + CurrentPopulace + "/" + MaxPopulace;
         t2dnull = Resources.Load<Texture2D>("Icon/Equip/空");
         //初始化关卡最大数量
         Ini();     
         //成就系统,数量增加
         Achievement();
+        _PeopleInfo.text = "" + CurrentPopulace + "/" + MaxPopulace;
         //初始化羁绊
         AddFetter("郭靖", "黄蓉");
         AddFetter("杨过", "小龙女");

@@ -152,6 +152,7 @@ public class BattleTests : Fresh
         Battle();
         Play("drag 0 -8 2 1");
         Assert.Equal("(-2, 10, -1)", Camera.main.transform.position.ToString());
+        Assert.EndsWith("\nMain Camera (-2, -1)", Run("show"));
         Play("drag 0 1.5 -3 0");
         Assert.Equal("(-2, 10, -1)", Camera.main.transform.position.ToString());
         // Past 4 the camera stops, at most one frame's step beyond.

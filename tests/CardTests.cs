@@ -120,8 +120,11 @@ public class CardTests : Fresh
     [Fact]
     public void TheHeroPanelShowsItsStatsAndSellingRefundsAndDropsTheItem()
     {
-        Save("[Level1,0][Level2,0][Level3,10][Level4,0][Level5,0][Level1Full,false][Level2Full,false][Level3Full,false][Level4Full,false][FirstGame,true]");
+        // Level1 cleared 10 times raises the population to 5 before the label is first written.
+        Save("[Level1,10][Level2,0][Level3,10][Level4,0][Level5,0][Level1Full,false][Level2Full,false][Level3Full,false][Level4Full,false][FirstGame,true]");
         Battle();
+        Play("wait 0.02");
+        Assert.Equal("0/5", Label("_PeopleInfo"));
         Role role = Place("任盈盈", -2, 1.5f);
         Play("tap -2 1.5");
         Assert.StartsWith("姓名：任盈盈\n攻击：150\n攻速：1下/每秒\n<color=blue>日月光华功：</color>", Label("_RoleInfo"));
@@ -136,7 +139,7 @@ public class CardTests : Fresh
         string money = Label("_MoneyInfo");
         Play("tap -2 1.5", "click _SellBtn", "wait 0.02");
         Assert.Equal(int.Parse(money) + 400, int.Parse(Label("_MoneyInfo")));
-        Assert.Equal("0/4", Label("_PeopleInfo"));
+        Assert.Equal("0/5", Label("_PeopleInfo"));
         Assert.Empty(GM.Role);
         Assert.True(role == null);
         Assert.Single(Player.Scene<Box>());
@@ -158,7 +161,10 @@ public class CardTests : Fresh
         Assert.Empty(Player.Scene<Box>());
         Assert.True(Shown("Grid0"));
         BoxInfo info = AllEquipInfo.allBoxInfo.Single(b => "Icon/Equip/" + b.Name == Find<Image>("Grid0").sprite.name);
-        Play("click Grid0");
+        // The slot's item text stays, though the hero placed last was selected.
+        Play("click Grid0", "wait 0.1");
+        Assert.Equal(info.Info, Label("_RoleInfo"));
+        Assert.False(Shown("_SellBtn"));
 
         Play("tap 0 1.5");
         Assert.Equal(info.Name, role.Equip.Name);

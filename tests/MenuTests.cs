@@ -31,12 +31,16 @@ public class MenuTests : Fresh
             Assert.Equal(want, Find<Image>("Achievement" + i).color);
             Assert.Equal(want, Find<Text>("Achievement" + i + "Text").color);
         }
+        Assert.Contains("Achievement0Text: 通关第一关\n", Run("show"));
+        Assert.Contains("Achievement1Text: 通关第二关 RGBA(0, 0, 0, 1)\n", Run("show"));
 
         Play("click Achievement10", "wait 0.5");
         Assert.Equal("开局获得一个装备宝箱", Label("_TipText"));
         Assert.Equal(1, Find<Transform>("_Tip").localScale.x, 3);
+        Assert.Contains("_TipText: 开局获得一个装备宝箱", Run("show"));
         Play("click CloseTipBtn", "wait 0.5");
         Assert.Equal(0, Find<Transform>("_Tip").localScale.x, 3);
+        Assert.DoesNotContain("_TipText", Run("show"));
     }
 
     [Fact]
