@@ -93,14 +93,11 @@ public class DuanYu : Role
     protected override void ATKOfSkill()
     {
         base.ATKOfSkill();
-        // The check uses skillMax from the previous attack. The bonus is then updated, and
+        // skillMax follows the brothers on the field before the bonus is checked against it, and
         // ExtraATK is unwound and re-added so it holds only the current skillATK.
-        if (Level >= 3 && skillATK < skillMax)
+        if (Level >= 3)
         {
             ExtraATK -= skillATK;
-            var x = Random.Range(0, 4);
-            // Range(0,4) gives 0 to 3, so a gain of 5 happens 1 time in 4.
-            skillATK += x < 1 ? 5 : 0;//概率0.25
             if (GM.SelectFetter(names))
             {
                 skillMax = 600;
@@ -113,6 +110,12 @@ public class DuanYu : Role
                 {
                     skillATK = 400;
                 }
+            }
+            if (skillATK < skillMax)
+            {
+                var x = Random.Range(0, 4);
+                // Range(0,4) gives 0 to 3, so a gain of 5 happens 1 time in 4.
+                skillATK += x < 1 ? 5 : 0;//概率0.25
             }
             ExtraATK += skillATK;
         }

@@ -38,16 +38,18 @@ public static class GameData
             tempstring += "]";
         }
 
-        // Writes into the project's Resources folder, and GetGameData reads it back through
-        // Resources.Load.
-        File.WriteAllText(Application.dataPath + "/Resources/Data.txt", tempstring);
+        // Writes into the player's data folder, since a built game's Resources are read-only, and
+        // GetGameData reads it back from there.
+        File.WriteAllText(Application.persistentDataPath + "/Data.txt", tempstring);
     }
     //获取文件数据
     public static void GetGameData()
     {
         // Every '[' starts a pair. The text before ',' is the key and the text before ']' is the
         // value. Characters outside brackets are ignored.
-        string tempString = Resources.Load<TextAsset>("Data").text;
+        // The saved file once there is one, else the default save shipped in Resources.
+        string path = Application.persistentDataPath + "/Data.txt";
+        string tempString = File.Exists(path) ? File.ReadAllText(path) : Resources.Load<TextAsset>("Data").text;
         Dic.Clear();
         Keys.Clear();
         string text = "";

@@ -120,6 +120,11 @@ public class HuangRong : Role
                 }
             }   
         }
+        else
+        {
+            // 郭靖 has left the field: the allies give the buff back, as when 黄蓉 leaves.
+            OnDestroy();
+        }
         if (Level >= 3)
         {
             timer1 += Time.deltaTime;
@@ -144,7 +149,7 @@ public class HuangRong : Role
     }
     /// <summary>
     /// Removes the attack bonus from every ally still carrying the tag, so the buff does not
-    /// outlive this hero.
+    /// outlive this hero, nor 郭靖's presence.
     /// </summary>
     private void OnDestroy()
     {

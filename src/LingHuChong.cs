@@ -116,9 +116,10 @@ public class LingHuChong : Role
                 int b = Random.Range(0, 4);
                 if (b == 0)
                 {
-                    for (int i = 0; i < GM.Masters.Count; i++)
+                    // Backwards, so a master killed and taken off the list skips none of the others.
+                    for (int i = GM.Masters.Count - 1; i >= 0; i--)
                     {
-                        if (Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1 && GM.Masters[i] != null)
+                        if (GM.Masters[i] != null && Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1)
                         {
                             if (GM.Masters[i] == Target)
                             {
@@ -136,7 +137,7 @@ public class LingHuChong : Role
                 {
                     for (int i = 0; i < GM.Masters.Count; i++)
                     {
-                        if (Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1 && GM.Masters[i] != null)
+                        if (GM.Masters[i] != null && Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1)
                         {
                             GM.Masters[i].GetComponent<MasterMove>().SetSpeedCut(0.7f, 2);
                         }
@@ -146,7 +147,7 @@ public class LingHuChong : Role
                 {
                     for (int i = 0; i < GM.Masters.Count; i++)
                     {
-                        if (Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1 && GM.Masters[i] != null)
+                        if (GM.Masters[i] != null && Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1)
                         {
                             GM.Masters[i].GetComponent<MasterMove>().SetStopTime(1);
                         }
@@ -156,7 +157,7 @@ public class LingHuChong : Role
                 {
                     for (int i = 0; i < GM.Masters.Count; i++)
                     {
-                        if (Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1 && GM.Masters[i] != null)
+                        if (GM.Masters[i] != null && Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1)
                         {
                             GM.Masters[i].GetComponent<MasterHealth>().SetArmor(50, 5);
                         }
@@ -179,7 +180,7 @@ public class LingHuChong : Role
                 {
                     timer1 = 0;
                     LookAtTarget();
-                    GameObject obj = Instantiate(Resources.Load<GameObject>("华山剑法Skill"), Target.transform.position, Quaternion.Euler(transform.GetChild(0).forward));
+                    GameObject obj = Instantiate(Resources.Load<GameObject>("华山剑法Skill"), Target.transform.position, Quaternion.Euler(transform.GetChild(0).eulerAngles));
                     obj.GetComponent<Skill>().Atk = AllATK() * 2;
                     obj.GetComponent<Skill>().Role = this;
                     obj.GetComponent<Skill>().IsReal = isReal;

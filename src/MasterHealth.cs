@@ -33,6 +33,12 @@ public class MasterHealth : MonoBehaviour
     }
     public void SetHP(Role role, int ATK, bool isReal = false, Action KillAction = null)
     {
+        // A monster killed earlier in this frame waits for its deferred Destroy: a later hit pays no
+        // second bounty and runs no callback again.
+        if (CurrentHP <= 0)
+        {
+            return;
+        }
         int tempHurt = 0;
         if (isReal)
         {
@@ -144,8 +150,12 @@ public class MasterHealth : MonoBehaviour
     /// <param name="time"></param>
     public void SetArmor(int Armor,float time)
     {
-        // Only one timed change is tracked. A new call before expiry replaces tempArmor, so the
-        // earlier change is never restored.
+        // Only one timed change is tracked. A change still running is restored before the new one
+        // replaces tempArmor.
+        if (armortimer <= ArmorTime)
+        {
+            AddArmor += tempArmor;
+        }
         tempArmor = Armor;
         AddArmor -= tempArmor;
         ArmorTime = time;

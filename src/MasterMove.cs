@@ -97,6 +97,9 @@ public class MasterMove : MonoBehaviour
             GameManger.Instance.ChangeGameHP(Number);
             GameManger.Instance.Masters.Remove(gameObject);
             Destroy(gameObject);
+            // Destroy waits for the frame's end, so no further physics step of this frame may leak it
+            // again.
+            enabled = false;
             
         }
         // Timers only count while at or below their limit, so after expiry they stop resetting the

@@ -99,10 +99,11 @@ public class QiaoFeng : Role
             if (Random.Range(0, 100) < 15)
             {
 
-                for (int i = 0; i < GM.Masters.Count; i++)
+                for (int i = GM.Masters.Count - 1; i >= 0; i--)
                 {
-                    // Scans every enemy within distance5 of the current target. The target itself
-                    // takes 1x attack, and the others take 2x.
+                    // Scans every enemy within distance5 of the current target, backwards so that
+                    // one killed and taken off the list skips none. The target itself takes 1x
+                    // attack, and the others take 2x.
                     if (Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= distance5)
                     {
                         if (GM.Masters[i] != null)

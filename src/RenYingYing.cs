@@ -83,8 +83,8 @@ public class RenYingYing : Role
         MasterHealth ha = Target.GetComponent<MasterHealth>();
         if (Level >= 1)
         {
-            // timer1 never advances in this class, so this condition always holds. Every hit at
-            // level 1 or above deals an extra half-attack.
+            // timer1 stays at 10 in this class, so this condition never holds and no hit deals the
+            // extra half-attack.
             if (timer1 <= 5 && Target != null)
             {
                 ha.SetHP(this, (int)(AllATK() * 0.5f), false, null);

@@ -223,8 +223,10 @@ public abstract class Role : MonoBehaviour
         }
         else
         {
-            // When the target has left range, clearing it makes the next Update pick a new one.
+            // When the target has left range, clearing it makes the next Update pick a new one, and
+            // the swing that had begun stops.
             Target = null;
+            ani.SetBool("Attack", false);
         }
     }
 
@@ -397,9 +399,10 @@ public abstract class Role : MonoBehaviour
             return;
         }
 
-        // This checks the equipment name rather than States, and it applies the same buff and tag
-        // as the equipment case.
-        switch (Equip.Name)
+        // Each of the hero's states picks its skill. 指点 applies the same buff and tag as the
+        // equipment case.
+        for (int s = 0; s < States.Count; s++)
+        switch (States[s])
         {
             case "指点":
                 timerState += Time.deltaTime;

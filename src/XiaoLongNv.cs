@@ -15,6 +15,10 @@ public class XiaoLongNv : Role
     /// reaches 5 seconds.
     /// </summary>
     bool ison=true;
+    /// <summary>
+    /// Whether the running buff added 神雕侠侣's attack, so its removal takes back just that.
+    /// </summary>
+    bool isFetter;
     protected override void Start()
     {
         base.Start();
@@ -99,15 +103,15 @@ public class XiaoLongNv : Role
         if (Level >= 1)
         {
             timer1 += Time.deltaTime;
-            // Removes the speed and pairing attack bonus once per cycle. The check for 杨过 happens
-            // again here, so if the pairing changes mid-cycle the add and remove may not match.
+            // Removes the speed and pairing attack bonus once per cycle, the pairing bonus only if
+            // it was added, whether or not 杨过 is still on the field.
             if (timer1>=5f&&timer1<10f)
             {
                 if (ison)
                 {
                 AddATKspeed -= 0.5f;
                 AttackInterval = 1f / (1 + AddATKspeed);
-                    if (GM.SelectFetter("杨过"))
+                    if (isFetter)
                     {
                         AddATK -= 0.5f;
                     }
@@ -124,7 +128,8 @@ public class XiaoLongNv : Role
                     ison = true;
                     AddATKspeed += 0.5f;
                     AttackInterval = 1f / (1 + AddATKspeed);
-                    if (GM.SelectFetter("杨过"))
+                    isFetter = GM.SelectFetter("杨过");
+                    if (isFetter)
                     {
                         AddATK += 0.5f;
                     }
@@ -157,11 +162,16 @@ public class XiaoLongNv : Role
         }
     }
     /// <summary>
-    /// The second cast, 1 second later, is aimed at whatever Target is at that moment.
+    /// The second cast, 1 second later, is aimed at whatever Target is at that moment, and is lost
+    /// when there is none.
     /// </summary>
     IEnumerator YuNvJianFa()
     {
         yield return new WaitForSeconds(1f);
+        if (Target == null)
+        {
+            yield break;
+        }
         LookAtTarget();
         GameObject obj = Instantiate(Resources.Load<GameObject>("玉女剑法Skill"), Target.transform.position, Quaternion.identity);
         obj.GetComponent<Skill>().Atk = AllATK() * 3;

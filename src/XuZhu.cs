@@ -80,6 +80,16 @@ public class XuZhu : Role
 
         if (Level >= 1)
         {
+            if (GM.SelectFetter(names))
+            {
+                // The cap is re-evaluated on every hit, before the bonus is checked against it.
+                // Once the total passes 400, losing the companions does not reduce it.
+                skillMax = 600;
+            }
+            else
+            {
+                skillMax = 400;
+            }
             //随机收集金钟罩碎片给自己加攻
             if (skillATK < skillMax)
             {
@@ -89,17 +99,6 @@ public class XuZhu : Role
                 // There is a 1-in-4 chance per hit to add 5. The stored bonus is subtracted and
                 // re-added so ExtraATK reflects it once. It can exceed skillMax by up to 4.
                 skillATK += addSkill < 1 ? 5 : 0;
-
-                if (GM.SelectFetter(names))
-                {
-                    // The cap is re-evaluated on every hit while below the current cap. Once the
-                    // total passes 400, losing the companions does not reduce it.
-                    skillMax = 600;
-                }
-                else
-                {
-                    skillMax = 400;
-                }
                 ExtraATK += skillATK;
             }
         }

@@ -10,6 +10,8 @@ public class YangGuo : Role
     float timer3 = 5;
     float timer5 = 8;
     bool ison = true;
+    // Whether the running burst added 神雕侠侣's attack, so its removal takes back just that.
+    bool isFetter;
     int LastLevel;
     protected override void Start()
     {
@@ -116,12 +118,11 @@ public class YangGuo : Role
             // would drop by 0.5 every frame between 5 and 10 s.
             if (timer1 >= 5 && timer1 < 10 && ison)
             {
-                // The first burst is removed at 5 s without ever having been applied, because
-                // timer1 starts at 10 and is reset on the first frame. From then on the add and
-                // remove calls stay paired.
+                // timer1 starts at 10, so nothing is removed before the first burst is applied.
+                // From then on the add and remove calls stay paired.
                 AddATKspeed -= 0.5f;
                 AttackInterval = 1.0f / (1 + AddATKspeed);
-                if (GM.SelectFetter("小龙女"))
+                if (isFetter)
                 {
                     AddATK -= 0.5f;
                 }
@@ -136,9 +137,10 @@ public class YangGuo : Role
                 ison = true;
                 AddATKspeed += 0.5f;
                 AttackInterval = 1.0f / (1 + AddATKspeed);
-                // The companion check is repeated at add and at remove, so fielding or losing the
-                // companion mid-cycle leaves AddATK unbalanced by 0.5.
-                if (GM.SelectFetter("小龙女"))
+                // The companion is checked at the add only, and the remove follows it, so fielding or
+                // losing the companion mid-cycle leaves AddATK balanced.
+                isFetter = GM.SelectFetter("小龙女");
+                if (isFetter)
                 {
                     AddATK += 0.5f;
                 }
@@ -173,7 +175,7 @@ public class YangGuo : Role
             {
                 timer5 = 0;
                 LookAtTarget();
-                GameObject g = Instantiate(Resources.Load<GameObject>(transform.name.Replace("(Clone)", "") + "Skill"), Target.transform.position, Quaternion.Euler(this.transform.GetChild(0).forward));
+                GameObject g = Instantiate(Resources.Load<GameObject>(transform.name.Replace("(Clone)", "") + "Skill"), Target.transform.position, Quaternion.Euler(this.transform.GetChild(0).eulerAngles));
                 g.GetComponent<Skill>().Atk = AllATK() * 3;
                 g.GetComponent<Skill>().Role = this;
             }

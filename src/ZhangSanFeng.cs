@@ -73,10 +73,10 @@ public class ZhangSanFeng : Role
         MasterHealth TargetH = Target.GetComponent<MasterHealth>();
         if (Level >= 5)
         {
-            // The same 太极拳 as 张无忌's: a 20% chance of 1x attack plus 10% of the target's MaxHP.
+            // The same 太极拳 as 张无忌's: a 20% chance of 2x attack plus 10% of the target's MaxHP.
             if (Random.Range(0, 5) < 1)
             {
-                TargetH.SetHP(this, AllATK() + (int)(TargetH.MaxHP * 0.1f), false);
+                TargetH.SetHP(this, AllATK() * 2 + (int)(TargetH.MaxHP * 0.1f), false);
                 LookAtTarget();
                 Instantiate(Resources.Load<GameObject>("太极拳Skill"), Target.transform.position, Quaternion.identity);
             }

@@ -94,18 +94,19 @@ public class ZhangWuJi : Role
                 {
                     LookAtTarget();
                     GameObject obj = Instantiate(Resources.Load<GameObject>("乾坤大挪移Skill"), Target.transform.position, Quaternion.identity);
-                    for (int i = 0; i < GM.Masters.Count; i++)
+                    // Backwards, so a master killed and taken off the list skips none of the others.
+                    for (int i = GM.Masters.Count - 1; i >= 0; i--)
                     {
-                        if (Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1 && GM.Masters[i] != null)
+                        if (GM.Masters[i] != null && Vector3.Distance(Target.transform.position, GM.Masters[i].transform.position) <= 1)
                         {
                             // Each master within 1 unit of the target is pushed 1 unit back along
                             // the target's own facing.
                             GM.Masters[i].transform.position -= Target.transform.forward.normalized * 1f;
                             if (GM.Masters[i] == Target)
                             {
-                                // The main target takes 3x while the others in range take 4x.
-                                // Without the pairing, only the target takes 3x.
-                                GM.Masters[i].GetComponent<MasterHealth>().SetHP(this, (int)(AllATK() * 3f), false);
+                                // The main target and the others in range take 4x. Without the
+                                // pairing, only the target takes 4x.
+                                GM.Masters[i].GetComponent<MasterHealth>().SetHP(this, (int)(AllATK() * 4f), false);
                             }
                             else
                             {
@@ -117,7 +118,7 @@ public class ZhangWuJi : Role
                 }
                 else
                 {
-                    TargetH.SetHP(this, AllATK() * 3, false);
+                    TargetH.SetHP(this, AllATK() * 4, false);
                     Target.transform.position -= Target.transform.forward.normalized * 1f;
                 }
             }
@@ -127,9 +128,9 @@ public class ZhangWuJi : Role
             int a = UnityEngine.Random.Range(0, 5);
             if (a < 1)
             {
-                // Deals 1x attack plus 10% of the target's MaxHP, truncated. For example, with 100
-                // attack and 2000 MaxHP, the damage is 100 + 200 = 300.
-                TargetH.SetHP(this, AllATK() + (int)(TargetH.MaxHP * 0.1f), false);
+                // Deals 2x attack plus 10% of the target's MaxHP, truncated. For example, with 100
+                // attack and 2000 MaxHP, the damage is 200 + 200 = 400.
+                TargetH.SetHP(this, AllATK() * 2 + (int)(TargetH.MaxHP * 0.1f), false);
 
                 LookAtTarget();
                 GameObject obj = Instantiate(Resources.Load<GameObject>("太极拳Skill"), Target.transform.position, Quaternion.identity);
@@ -142,9 +143,8 @@ public class ZhangWuJi : Role
         if (GM.SelectFetter("张三丰"))
         {
             timerFetter += Time.deltaTime;
-            // Fires every 8 seconds, while the text says 10. It starts ready because timerFetter
-            // begins at 10.
-            if (timerFetter >= 8f)
+            // Fires every 10 seconds. It starts ready because timerFetter begins at 10.
+            if (timerFetter >= 10f)
             {
                 if (Target != null)
                 {

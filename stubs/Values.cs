@@ -168,6 +168,8 @@ namespace UnityEngine
     {
         // The folder that holds Resources/: the program's own folder unless the host points it elsewhere.
         public static string dataPath = AppContext.BaseDirectory.TrimEnd('/', '\\');
+        // Where the game writes its files: also the program's own folder unless the host points it elsewhere.
+        public static string persistentDataPath = dataPath;
     }
 
     public class TextAsset : Object

@@ -87,8 +87,11 @@ public class BattleTests : Fresh
         Play("click WaveBtn", "wait 5.1");
         Assert.Equal("31", Label("_MasonryInfo"));
 
-        int bounty = First.Money;
-        First.SetHP(AnyHero(), 100000, true);
+        MasterHealth m = First;
+        int bounty = m.Money;
+        m.SetHP(AnyHero(), 100000, true);
+        // A second hit in the same frame finds it dead: no second bounty.
+        m.SetHP(AnyHero(), 100000, true);
         int gold = int.Parse(Label("_MoneyInfo")) - 500;
         Assert.InRange(gold, bounty - 5, bounty + 5);
 
@@ -116,6 +119,10 @@ public class BattleTests : Fresh
         Assert.Equal("X2", Label("_SpeedUpText"));
         Play("click _SetBtn", "click _GoOnBtn");
         Assert.Equal(2, Time.timeScale);
+        // At X2 a frame takes two physics steps: a monster that reaches the end in the second still leaks once.
+        GM.Masters[0].transform.position = new Vector3(6.97f, 0, 0);
+        Play("wait 0.1");
+        Assert.EndsWith("可漏怪：49", Label("_GameHPInfo"));
         Play("click _SpeedUpBtn");
         Assert.Equal("X1", Label("_SpeedUpText"));
         Assert.Equal(1, Time.timeScale);

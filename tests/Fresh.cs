@@ -12,7 +12,7 @@ using Xunit;
 public abstract class Fresh : IDisposable
 {
     protected readonly string Dir = Path.Combine(Path.GetTempPath(), "wuxia-" + Guid.NewGuid().ToString("N"));
-    protected string SavePath => Path.Combine(Dir, "Resources", "Data.txt");
+    protected string SavePath => Path.Combine(Dir, "Data.txt");
     protected GameManger GM => GameManger.Instance;
 
     protected Fresh()
@@ -25,6 +25,7 @@ public abstract class Fresh : IDisposable
             File.Copy(f, to);
         }
         Application.dataPath = Dir;
+        Application.persistentDataPath = Dir;
         Player.Reset();
         UnityEngine.Random.InitState(1);
     }

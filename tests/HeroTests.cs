@@ -19,17 +19,37 @@ public class HeroTests : Fresh
 
     static bool IsReal(Role r) => (bool)typeof(Role).GetField("isReal", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(r);
 
-    // Runs frames and lists the skill objects that appeared, each once.
-    List<Skill> SkillsDuring(float seconds)
+    // Runs frames, with a monster held at its spot if one is given, and lists the skill objects that appeared, each once.
+    List<Skill> SkillsDuring(float seconds, MasterHealth held = null)
     {
         HashSet<Skill> seen = new HashSet<Skill>();
+        Vector3 at = held ? held.transform.position : Vector3.zero;
         for (int i = 0; i < seconds / Player.FrameTime; i++)
         {
+            if (held) held.transform.position = at;
             Player.Frame();
             seen.UnionWith(Player.Scene<Skill>());
         }
         return seen.ToList();
     }
+
+    // Runs frames with the monster held at its spot, and lists the damage it took in each frame that hurt it.
+    SortedSet<int> Drops(MasterHealth m, float seconds)
+    {
+        SortedSet<int> drops = new SortedSet<int>();
+        Vector3 at = m.transform.position;
+        for (int i = 0; i < seconds / Player.FrameTime; i++)
+        {
+            int hp = m.CurrentHP;
+            m.transform.position = at;
+            Player.Frame();
+            if (m.CurrentHP < hp) drops.Add(hp - m.CurrentHP);
+        }
+        return drops;
+    }
+
+    static void SetField(Role r, string name, object value) =>
+        r.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(r, value);
 
     [Fact]
     public void PlacedHeroesKillAWaveForTheBountyAndTheirDps()
@@ -57,6 +77,11 @@ public class HeroTests : Fresh
         m.SetHP(ling, 100, true);
         Assert.Equal(100000 - 150, m.CurrentHP);
         Assert.Equal(150, ling.DPS);
+        // A second cut before the first runs out: both come off.
+        m.SetArmor(50, 5);
+        m.SetArmor(50, 5);
+        Play("wait 6");
+        Assert.Equal(0, m.AddArmor);
 
         // 令狐冲 at 3 stars deals true damage: his hits cost the monster what they credit him.
         ling.SetLevel();
@@ -207,6 +232,104 @@ public class HeroTests : Fresh
         Play("wait 20");
         Assert.True(ren.ExtraATK > 2);
         Assert.Equal(0, ren.ExtraATK % 2);
+    }
+
+    [Fact]
+    public void AHeroWhoseTargetLeavesMidSwingGoesBackToIdle()
+    {
+        Battle();
+        Role guo = Place("郭靖", -4, 1.5f);
+        MasterHealth m = Dummy(-4);
+        Animator ani = guo.transform.GetChild(0).GetComponent<Animator>();
+        for (int i = 0; i < 200 && !ani.GetCurrentAnimatorStateInfo(0).IsName("Attack"); i++) Player.Frame();
+        Assert.True(ani.GetCurrentAnimatorStateInfo(0).IsName("Attack"));
+        m.transform.position = new Vector3(-20, 0, 0);
+        Play("wait 0.5");
+        Assert.True(ani.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+    }
+
+    [Fact]
+    public void HuangRongsCheerLastsWhileGuoJingIsOnTheField()
+    {
+        Battle();
+        Role huang = Place("黄蓉", -4, 1.5f);
+        Place("郭靖", 4, 1.5f);
+        Play("wait 1.1");
+        Assert.True(huang.IsHaveState("黄蓉鼓舞"));
+        Assert.Equal(0.15f, huang.AddATK, 3);
+        Play("tap 4 1.5", "click _SellBtn", "wait 0.1");
+        Assert.False(huang.IsHaveState("黄蓉鼓舞"));
+        Assert.Equal(0, huang.AddATK, 3);
+    }
+
+    [Fact]
+    public void BeiMingShenGongsCapRisesTo600WithTheBrothersAndFallsBackWithout()
+    {
+        Battle();
+        GM.AddPopulace(4);
+        Role duan = Place("段誉", -4, 1.5f);
+        duan.SetLevel();
+        duan.SetLevel();
+        Role xu = Place("虚竹", -2, 1.5f);
+        // Both have drawn their 400 without 乔峰.
+        foreach (Role r in new[] { duan, xu })
+        {
+            SetField(r, "skillATK", 400);
+            r.ExtraATK = 400;
+        }
+        Dummy(-3);
+        Play("wait 5");
+        Assert.Equal(400, duan.ExtraATK);
+        Assert.Equal(400, xu.ExtraATK);
+
+        Place("乔峰", -4, -1.5f);
+        Play("wait 20");
+        Assert.True(duan.ExtraATK > 400);
+        Assert.True(xu.ExtraATK > 400);
+        Play("tap -4 -1.5", "click _SellBtn", "wait 3");
+        Assert.Equal(400, duan.ExtraATK);
+    }
+
+    [Fact]
+    public void ZhangWuJisSkillsDealWhatHisTextSays()
+    {
+        Battle();
+        GM.AddPopulace(4);
+        Role wuji = Place("张无忌", -4, 1.5f);
+        wuji.SetLevel();
+        wuji.SetLevel();
+        MasterHealth m = Dummy(-4);
+        // 乾坤大挪移: on top of the hit (300) the target takes X4, alone or with 周芷若 on the field.
+        Assert.Equal(new[] { 300, 1500 }, Drops(m, 40));
+        Place("周芷若", 4, 1.5f);
+        Assert.Equal(new[] { 300, 1500 }, Drops(m, 40));
+
+        // 太极拳: X2 and a tenth of the target's MaxHP (100000), on top of the hit (450).
+        wuji.SetLevel();
+        wuji.SetLevel();
+        m.CurrentHP = m.MaxHP;
+        Assert.Contains(450 + 900 + 100000, Drops(m, 40));
+
+        // 倚天二张: 太极剑 every 10 s.
+        m.CurrentHP = m.MaxHP;
+        Place("张三丰", 4, -1.5f);
+        Assert.Equal(4, SkillsDuring(35, m).Count(s => s.name == "太极剑Skill(Clone)"));
+    }
+
+    [Fact]
+    public void XiaoLongNvsSecondSwordFindsNoTargetWhenTheFirstKilledIt()
+    {
+        Battle();
+        Role xiao = Place("小龙女", -4, 1.5f);
+        for (int i = 0; i < 4; i++) xiao.SetLevel();
+        for (int cast = 0; cast < 3; cast++)
+        {
+            MasterHealth m = Dummy(-3);
+            for (int i = 0; i < 600 && !Player.Scene<Skill>().Any(s => s.name == "玉女剑法Skill(Clone)"); i++) Player.Frame();
+            m.SetHP(xiao, m.CurrentHP, true);
+            Play("wait 1.1");
+        }
+        Assert.Empty(Player.Errors);
     }
 
     [Fact]

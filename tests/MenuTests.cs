@@ -66,5 +66,7 @@ public class MenuTests : Fresh
         GameData.SetGameData("Level2", "3");
         GameData.SetGameData("NoSuchKey", "1");
         Assert.Equal("[Level1,2][Level2,3][Level3,0][Level4,0][Level5,0][Level1Full,false][Level2Full,false][Level3Full,false][Level4Full,false][FirstGame,true]", File.ReadAllText(SavePath));
+        // The save goes to the player's data folder; the default shipped in Resources stays as it was.
+        Assert.StartsWith("[Level1,0]", File.ReadAllText(Path.Combine(Dir, "Resources", "Data.txt")));
     }
 }
