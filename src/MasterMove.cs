@@ -76,13 +76,13 @@ public class MasterMove : MonoBehaviour
         if(posIndex<_Pos.Length)
         {
 
-            // Within 0.025 units the waypoint counts as reached; a step larger than that could
-            // skip over it.
+            // Within 0.025 units the waypoint counts as reached; a step never goes past it, so the
+            // pack's 13x step lands on it instead of swinging around it.
             if(Vector3.Distance(transform.position,_Pos[posIndex].position)>=0.025f)
             {
                 
                 ani.speed = CurrentSpeed*AddSpeed*speed*anispeed;
-                transform.position += transform.forward*speed*CurrentSpeed*AddSpeed;
+                transform.position += transform.forward*Mathf.Min(speed*CurrentSpeed*AddSpeed,Vector3.Distance(transform.position,_Pos[posIndex].position));
             }
             else
             {

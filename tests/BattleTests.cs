@@ -138,8 +138,12 @@ public class BattleTests : Fresh
         Play("click _QuitBtn");
         Assert.Equal(1, Time.timeScale);
         Battle(3);
+        // The pack's 13x step is longer than a waypoint's reach: it stops on each one, so the first monster leaks.
+        GM.IsPack = true;
         Play("click WaveBtn", "wait 1");
         Assert.True(GM.Masters[0].transform.position.x > -7);
+        Play("wait 1.5");
+        Assert.EndsWith("可漏怪：49", Label("_GameHPInfo"));
     }
 
     [Fact]
