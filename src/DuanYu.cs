@@ -127,7 +127,7 @@ public class DuanYu : Role
                 // The prefab name is this object's name with "(Clone)" removed, plus "Skill". The
                 // six projectiles fan from -25 to +25 degrees of yaw in 10-degree steps, and each
                 // takes the matching colour from _colors.
-                GameObject obj = Instantiate(Resources.Load<GameObject>(transform.name.ToString().Replace
+                GameObject obj = Instantiate(Resources.Load<GameObject>(transform.name.Replace
                     ("(Clone)", "") + "Skill"),
                                     transform.position + new Vector3(0f, 1f, 0f),
                                     Quaternion.Euler(transform.GetChild(0).eulerAngles + new Vector3(0, -25+i*10, 0)));
@@ -150,7 +150,7 @@ public class DuanYu : Role
                 LookAtTarget();
                 for (int i = 0; i < 6; i++)
                 {
-                    GameObject obj = Instantiate(Resources.Load<GameObject>(transform.name.ToString().Replace
+                    GameObject obj = Instantiate(Resources.Load<GameObject>(transform.name.Replace
                         ("(Clone)", "") + "Skill"),
                                         transform.position + new Vector3(0f, 1f, 0f),
                                         Quaternion.Euler(transform.GetChild(0).eulerAngles + new Vector3(0, -25 + i * 10, 0)));

@@ -66,7 +66,7 @@ public static class GameData
             {
                 if(tempString[i] != '[' && tempString[i] != ','&&tempString[i] != ']')
                 {
-                    text += tempString[i].ToString();
+                    text += tempString[i];
                 }
                 else if (tempString[i] == ',')
                 {

@@ -90,7 +90,7 @@ public class GameManger : MonoBehaviour
     }
     void Start()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         _SetBtn.onClick.AddListener(delegate
         {
             SettingUp("暂停");
@@ -567,7 +567,7 @@ public class GameManger : MonoBehaviour
         {
             // Names are compared without Unity's "(Clone)" suffix, so prefab names must match the
             // hero names used for team-ups.
-            if (name == Role[j].name.ToString().Replace("(Clone)", ""))
+            if (name == Role[j].name.Replace("(Clone)", ""))
             {
                 return true;
             }
@@ -581,7 +581,7 @@ public class GameManger : MonoBehaviour
         {
             for (int j = 0; j < Role.Count; j++)
             {
-                if (name[i] == Role[j].name.ToString().Replace("(Clone)", ""))
+                if (name[i] == Role[j].name.Replace("(Clone)", ""))
                 {
                     isHaveNumber++;
                     break;
@@ -602,7 +602,7 @@ public class GameManger : MonoBehaviour
         {
             for (int j = 0; j < Role.Count; j++)
             {
-                if (name[i] == Role[j].name.ToString().Replace("(Clone)", ""))
+                if (name[i] == Role[j].name.Replace("(Clone)", ""))
                 {
                     isHaveNumber++;
                     break;
@@ -644,7 +644,7 @@ public class GameManger : MonoBehaviour
         _CardTips[index].text = "";
         for (int i = 0; i < Role.Count; i++)
         {
-            if (Role[i].name.ToString().Replace("(Clone)", "") == name)
+            if (Role[i].name.Replace("(Clone)", "") == name)
             {
                 // The hint shows only when an owned copy is below level 5, which is treated as the
                 // cap.

@@ -94,7 +94,7 @@ public class GuoJing : Role
         // Range(0,4) < 2 is a 50% chance to hit again for full attack.
         if (Level >= 5 && Random.Range(0,4) < 2)
         {
-            master.SetHP(this, (int)(AllATK() * 1f),false,null);
+            master.SetHP(this, AllATK(),false,null);
         }
     }
 

@@ -83,11 +83,11 @@ public class MasterHealth : MonoBehaviour
         }
         // This still runs on the killing hit because Destroy is deferred until the end of the
         // frame.
-        _sliderHP.value = (float)CurrentHP / (float)MaxHP;
+        _sliderHP.value = (float)CurrentHP / MaxHP;
         
         if(_sliderHP.value <= 0.5f)
         {
-            _sliderHP.fillRect.transform.GetComponent<Image>().color = Color.red;
+            _sliderHP.fillRect.GetComponent<Image>().color = Color.red;
         }
     }
     /// <summary>
@@ -97,15 +97,15 @@ public class MasterHealth : MonoBehaviour
     {
         if (AddArmor > 0)
         {
-            info.text = "姓名：" + transform.name.ToString().Replace("(Clone)", "") + "\n血量：" + CurrentHP + "/" + MaxHP + "\n护甲：" + armor + "<color=red>" + AddArmor + "</color>";
+            info.text = "姓名：" + transform.name.Replace("(Clone)", "") + "\n血量：" + CurrentHP + "/" + MaxHP + "\n护甲：" + armor + "<color=red>" + AddArmor + "</color>";
         }
         else if(AddArmor == 0)
         {
-            info.text = "姓名：" + transform.name.ToString().Replace("(Clone)", "") + "\n血量：" + CurrentHP + "/" + MaxHP + "\n护甲：" + armor;
+            info.text = "姓名：" + transform.name.Replace("(Clone)", "") + "\n血量：" + CurrentHP + "/" + MaxHP + "\n护甲：" + armor;
         }
         else if (AddArmor < 0)
         {
-            info.text = "姓名：" + transform.name.ToString().Replace("(Clone)", "") + "\n血量：" + CurrentHP + "/" + MaxHP + "\n护甲：" + armor + "<color=red>" + AddArmor + "</color>";
+            info.text = "姓名：" + transform.name.Replace("(Clone)", "") + "\n血量：" + CurrentHP + "/" + MaxHP + "\n护甲：" + armor + "<color=red>" + AddArmor + "</color>";
         }
         RectTransform rectT = info.GetComponent<RectTransform>();
         rectT.sizeDelta = new Vector2(rectT.sizeDelta.x, 200);

@@ -111,11 +111,11 @@ public class QiaoFeng : Role
                             GM.Masters[i].GetComponent<MasterMove>().SetStopTime(1);
                             if (GM.Masters[i] == Target)
                             {
-                                GM.Masters[i].GetComponent<MasterHealth>().SetHP(this, (int)(AllATK() * 1), false, null);
+                                GM.Masters[i].GetComponent<MasterHealth>().SetHP(this, AllATK(), false, null);
                             }
                             else
                             {
-                                GM.Masters[i].GetComponent<MasterHealth>().SetHP(this, (int)(AllATK() * 2), false, null);
+                                GM.Masters[i].GetComponent<MasterHealth>().SetHP(this, AllATK() * 2, false, null);
                             }
                         }
 

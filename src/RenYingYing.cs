@@ -106,7 +106,7 @@ public class RenYingYing : Role
             // This is a 2-in-4 (50%) chance per hit at level 5 for an extra full-attack hit.
             if (Random.Range(0, 4) < 2)
             {
-                ha.SetHP(this, (int)(AllATK() * 1), false, null);
+                ha.SetHP(this, AllATK(), false, null);
             }
         }
     }

@@ -92,7 +92,7 @@ public class XiaoLongNv : Role
             int a = UnityEngine.Random.Range(0, 4);
             if (a < 2)
             {
-                TargetH.SetHP(this, (int)(AllATK() * 1f), false);
+                TargetH.SetHP(this, AllATK(), false);
             };
         }
     }
