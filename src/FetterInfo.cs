@@ -29,13 +29,11 @@ public static class FetterInfo
                 {
                     // A name listed twice in one group adds its partners twice, because the outer
                     // j loop matches each copy.
-                    int count = 0;
                     for (int q = 0; q < AllFetter[i].Length; q++)
                     {
                         if (AllFetter[i][q] != name)
                         {               
                             temp.Add(AllFetter[i][q]);
-                            count++;
                         }
                     }
                 }
