@@ -53,8 +53,8 @@ public static class GameData
         Dic.Clear();
         Keys.Clear();
         string text = "";
-        string key1 = "";
-        string value1 = "";
+        string key = "";
+        string value = "";
         bool isString = false;
         for(int i = 0; i < tempString.Length; i++)
         {
@@ -70,18 +70,18 @@ public static class GameData
                 }
                 else if (tempString[i] == ',')
                 {
-                    key1 = text;
-                    Keys.Add(key1);
+                    key = text;
+                    Keys.Add(key);
                     text = "";
-                    Debug.Log(key1);
+                    Debug.Log(key);
                 }
                 else if(tempString[i] == ']')
                 {
-                    value1 = text;
+                    value = text;
                     text = "";
-                    Debug.Log(value1);
+                    Debug.Log(value);
                     // A duplicate key makes Dictionary.Add throw.
-                    Dic.Add(key1,value1);
+                    Dic.Add(key,value);
                     isString = false;
                 }
             }          

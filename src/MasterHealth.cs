@@ -68,8 +68,8 @@ public class MasterHealth : MonoBehaviour
             }
             // The bounty varies by -5 to +5 gold. The value is negated because ChangeMoney
             // subtracts.
-            int index = UnityEngine.Random.Range(-5, 6);
-            GM.ChangeMoney(-Money - index);
+            int randomMoney = UnityEngine.Random.Range(-5, 6);
+            GM.ChangeMoney(-Money - randomMoney);
             GM.Masters.Remove(this.gameObject);
             if (GM.CurrentRole == this.transform)
             {
